@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.Advertisements;
-using UnityEngine.EventSystems;
 
 /// <summary>
 /// Scene controller for one level. Awake publishes it as the static instance, and buttonClick holds
@@ -310,6 +309,7 @@ public class GameManger : MonoBehaviour {
     public void resumeLevel()
     {
         pausePage.SetActive(false);
+        buttonClick = GameManger.GameState.ingameState;
     }
 
     public void showLevelFailPopUp()

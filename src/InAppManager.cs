@@ -38,11 +38,11 @@ public class InAppManager : MonoBehaviour {
 
     public void OnUnlockAllPurchase()
     {
-        GameManager.Instance.SetCurrentValueToDB(1, GAME_STATE.TRAIN_SELECTION);
-        GameManager.Instance.SetCurrentValueToDB(2, GAME_STATE.TRAIN_SELECTION);
-        GameManager.Instance.SetCurrentValueToDB(3, GAME_STATE.TRAIN_SELECTION);
-        GameManager.Instance.SetCurrentValueToDB(4, GAME_STATE.TRAIN_SELECTION);
-        GameManager.Instance.SetCurrentValueToDB(5, GAME_STATE.TRAIN_SELECTION);
+        GameManager.instance.SetCurrentValueToDB(1, GAME_STATE.TRAIN_SELECTION);
+        GameManager.instance.SetCurrentValueToDB(2, GAME_STATE.TRAIN_SELECTION);
+        GameManager.instance.SetCurrentValueToDB(3, GAME_STATE.TRAIN_SELECTION);
+        GameManager.instance.SetCurrentValueToDB(4, GAME_STATE.TRAIN_SELECTION);
+        GameManager.instance.SetCurrentValueToDB(5, GAME_STATE.TRAIN_SELECTION);
         // Stores 11, which passes the 10-level check in Start, so the unlock button is disabled on
         // the next load.
         PlayerPrefs.SetInt(GameEnums.sTotalUnlockedLevels, 11);

@@ -105,9 +105,8 @@ public class LevelSelection : MonoBehaviour {
     //Unlock All the levels
     public void UnlockALLLevels()
     {
-			// Requires strictly more than 100000 coins; exactly 100000 is refused with no
-			// feedback.
-			if(PlayerPrefs.GetInt (GameEnums.TotalCoins) > 100000)
+			// Requires at least the 100000 coins it takes; less is refused with no feedback.
+			if(PlayerPrefs.GetInt (GameEnums.TotalCoins) >= 100000)
 				{
 						unlockAllLevelsBtn.SetActive(false);
         PlayerPrefs.SetInt(GameEnums.sTotalUnlockedLevels, 11);

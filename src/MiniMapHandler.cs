@@ -33,8 +33,8 @@ public class MiniMapHandler : MonoBehaviour {
 	
 	// Update is called once per frame
 	void LateUpdate () {
-        // The minimap updates only while the gun is not turning.
-        if (GameManger.instance.buttonClick == MainGunMovementScript.GunState.defaultState)
+        // The minimap updates only while the level is in play.
+        if (GameManger.instance.buttonClick == GameManger.GameState.ingameState)
         {
             UpdateMinimapPositionBasedOnDistanceBetweenEnemyAndPlayer();
         }

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// An enemy that stays in place; hits count as for any enemy.
+/// </summary>
+public class standingEnemyScript : EnemyScript {
+}
