@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// PlayerPrefs keys and the values handed from one scene to the next.
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// An enemy that stays in place; hits count as for any enemy.
 /// </summary>

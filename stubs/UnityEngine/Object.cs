@@ -94,7 +94,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } }
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
         internal Component CloneTo(GameObject g) { Component c = (Component)MemberwiseClone(); c.gameObject = g; return c; }
     }
