@@ -10,12 +10,12 @@ public class MenuTankScript : MonoBehaviour {
     // Use this for initialization
     void Start () {
         instance = this;
+        stopTank = false;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        // A static flag that is never reset here, so after the stop it stays true for this run,
-        // including any menu reload.
+        // A static flag, set by stopTankMovement and reset in Start, so a menu reload drives in again.
         if (stopTank)
             return;
 
