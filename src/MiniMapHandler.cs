@@ -118,7 +118,7 @@ public class MiniMapHandler : MonoBehaviour {
             _arrEnemyIndicator = new ArrayList();
             for (int i = 0; i < iTotalEnemies; i++)
             {
-                GameObject _mg_EnemyIndicator = Instantiate(mg_EnemyIndicator) as GameObject;
+                GameObject _mg_EnemyIndicator = Instantiate(mg_EnemyIndicator);
                 _mg_EnemyIndicator.transform.parent = mg_MapBase.transform;
                 _mg_EnemyIndicator.transform.localPosition = new Vector3(0, 0, 1);
                 _arrEnemyIndicator.Add(_mg_EnemyIndicator);
@@ -131,7 +131,7 @@ public class MiniMapHandler : MonoBehaviour {
                 int counter = iTotalEnemies - _arrEnemyIndicator.Count;
                 for (int i = 0; i < counter; i++)
                 {
-                    GameObject _mg_EnemyIndicator = Instantiate(mg_EnemyIndicator) as GameObject;
+                    GameObject _mg_EnemyIndicator = Instantiate(mg_EnemyIndicator);
                     _mg_EnemyIndicator.transform.parent = mg_MapBase.transform;
                     _mg_EnemyIndicator.transform.localPosition = new Vector3(0, 0, 1);
                     _arrEnemyIndicator.Add(_mg_EnemyIndicator);

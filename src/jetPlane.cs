@@ -18,7 +18,7 @@ public class jetPlane : MonoBehaviour {
             Destroy(gameObject, 2f);
 
         if(isArrow)
-            destination = GameObject.Find("Destination") as GameObject;
+            destination = GameObject.Find("Destination");
     }
 
 
