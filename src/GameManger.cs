@@ -149,7 +149,7 @@ public class GameManger : MonoBehaviour {
                             return;
                         if (enemiesObj[enemyIndex] != null)
                         {
-                            GameObject obj = Instantiate(airForceBlastEffect, enemiesObj[enemyIndex].transform.position, transform.rotation);
+                            Instantiate(airForceBlastEffect, enemiesObj[enemyIndex].transform.position, transform.rotation);
                             SoundManager.instance.playBlastSound();
                            
                             // Any tag other than Enemy is treated as a standing enemy.

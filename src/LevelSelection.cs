@@ -149,12 +149,11 @@ public class LevelSelection : MonoBehaviour {
     
     }
     //On Level button click
-   public void OnLevelClick(int _str)
+   public void OnLevelClick(int iLevelNumber)
     {
-			Debug.Log("Jordan>>>> Onlevelclick: " + _str);
+			Debug.Log("Jordan>>>> Onlevelclick: " + iLevelNumber);
 
         SoundManager.instance.playButtonClick();
-        int iLevelNumber = (_str);
         Debug.Log("OnLevelClick" + PlayerPrefs.GetInt(GameEnums.sTotalUnlockedLevels));
 
         // Levels above the unlocked count are ignored.
