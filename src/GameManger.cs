@@ -55,7 +55,7 @@ public class GameManger : MonoBehaviour {
     public int start_time;
     int min;
     int sec;
-    int temp_time;
+    int remaining_time;
     public int LevelTime = 150;
     bool showAirForceBlastEffect;
     int enemyIndex;
@@ -73,7 +73,7 @@ public class GameManger : MonoBehaviour {
     [HideInInspector]
     public GameObject playerObj;
     public GameObject tankPos;
-    float tempTime;
+    float lastBlastTime;
     public GameObject airSupportTxt;
 
     public bool isTutorialFinish = true;
@@ -104,21 +104,21 @@ public class GameManger : MonoBehaviour {
 
         // Enemy-tagged objects come first, then StandingEnemy ones. The air strike picks the
         // script by tag.
-        GameObject[] temp = GameObject.FindGameObjectsWithTag("Enemy");
-        for (int i=0 ;i <temp.Length ;i++)
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        for (int i=0 ;i <enemies.Length ;i++)
         {
-            enemiesObj.Add(temp[i]);
+            enemiesObj.Add(enemies[i]);
         }
 
-        GameObject[] temp_sec = GameObject.FindGameObjectsWithTag("StandingEnemy");
-        for (int i = 0; i < temp_sec.Length; i++)
+        GameObject[] standingEnemies = GameObject.FindGameObjectsWithTag("StandingEnemy");
+        for (int i = 0; i < standingEnemies.Length; i++)
         {
-            enemiesObj.Add(temp_sec[i]);
+            enemiesObj.Add(standingEnemies[i]);
         }
        
         cam2 = GameObject.FindGameObjectWithTag("GunCamera");
         cam2.SetActive(false);
-        temp_time = LevelTime;
+        remaining_time = LevelTime;
         // If the tutorial is not finished, start_time stays unset and the countdown is skipped.
         if (isTutorialFinish)
         {
@@ -141,7 +141,7 @@ public class GameManger : MonoBehaviour {
             {
                 // One blast every 0.7 s, in list order. A destroyed (null) enemy still uses up its
                 // 0.7 s slot.
-                if (0.7f - (Time.time-tempTime) <= 0)
+                if (0.7f - (Time.time-lastBlastTime) <= 0)
                 {
                     if (enemyIndex != enemiesObj.Count)
                     {
@@ -162,7 +162,7 @@ public class GameManger : MonoBehaviour {
                                 enemiesObj[enemyIndex].GetComponent<EnemyScript>().enemyHelathBar("airForce");
                             }
                         }
-                        tempTime = Time.time;
+                        lastBlastTime = Time.time;
                         enemyIndex++;
 
                     }
@@ -198,16 +198,16 @@ public class GameManger : MonoBehaviour {
 
     public void timmerFunctionality()
     {
-        if (temp_time > 0)
+        if (remaining_time > 0)
         {
             if (buttonClick != GameManger.GameState.levelFailedState && isTutorialFinish)
             {
                 
                 // With LevelTime 150 and 20 s elapsed, this gives 130, shown as 2 min 10 sec.
-                temp_time = LevelTime - ((int)Time.time - start_time);
+                remaining_time = LevelTime - ((int)Time.time - start_time);
 
-                min = temp_time / 60;
-                sec = temp_time % 60;
+                min = remaining_time / 60;
+                sec = remaining_time % 60;
 
 
                 // Plays the ticking sound on every frame during the last 10 seconds.
@@ -391,7 +391,7 @@ public class GameManger : MonoBehaviour {
         SoundManager.instance.playAirForceMusic();
         yield return new WaitForSeconds(.6f);
         showAirForceBlastEffect = true;
-        tempTime = Time.time;
+        lastBlastTime = Time.time;
 
     }
 
